@@ -1,0 +1,34 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class testA : MonoBehaviour
+{
+    private float nexttime;
+    void Start()
+    {
+        nexttime = Time.fixedTime+2;
+    }
+    void Update()
+    {
+    }
+
+    void FixedUpdate()
+    {
+        Rigidbody rb = GetComponent<Rigidbody>();
+        // Exact float equality: the push fires only if a fixed step lands exactly on nexttime,
+        // then again every 4 seconds.
+        if (Time.fixedTime == nexttime && rb != null)
+        {
+            rb.AddForce(transform.up * 100);
+            nexttime=Time.fixedTime+4;
+        }
+    }
+
+    /// <summary>
+    /// Shows scaled time and fixed time side by side.
+    /// </summary>
+    public void curTime()
+    {
+        GetComponent<Text>().text = "Time=" + Time.time.ToString()+"+"+Time.fixedTime.ToString();
+    }
+}
