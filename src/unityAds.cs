@@ -225,10 +225,12 @@ public class unityAds : MonoBehaviour
         int i = int.Parse(goalSkor.activeLevel);
         int kurangiLast = 0, kurangiBank = 0;
         // Example: stepInit 7, fromStepLast 2, fromStepBank 2, 10 steps taken. The 3 extra steps
-        // use both last-play steps and 1 box step, so kurangiBank is 1.
+        // use both last-play steps and 1 box step, so kurangiLast is 2 and kurangiBank is 1.
         if (ikutTouch2.langkah > stepInit[i])
         {
             if (ikutTouch2.langkah - stepInit[i] > fromStepLast)
+            {
+                kurangiLast = fromStepLast;
                 if (ikutTouch2.langkah - stepInit[i] - fromStepLast > fromStepBank)
                     kurangiBank = fromStepBank;
                 else
@@ -237,6 +239,7 @@ public class unityAds : MonoBehaviour
                     if (ikutTouch2.langkah - stepInit[i] - fromStepLast > 0)
                         kurangiBank = ikutTouch2.langkah - stepInit[i] - fromStepLast;
                 }
+            }
             else
             {
                 kurangiLast = 0;
