@@ -79,11 +79,11 @@ public static class Game
         }
     }
 
-    /// <summary>The scene's name, the active texts, the buttons that are not interactable, the sprites, the GUI boxes and the Debug lines.</summary>
+    /// <summary>The scene's name, the active texts that are not empty, the buttons that are not interactable, the sprites, the GUI boxes and the Debug lines.</summary>
     public static string Show()
     {
         var s = new StringBuilder("== " + Application.loadedLevelName + "\n");
-        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.IsActive()))
+        foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.IsActive() && t.text != ""))
             s.Append(Path(t.transform) + ": " + t.text.Replace("\n", " | ") + "\n");
         foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>().Where(b => !b.interactable))
             s.Append("locked " + Path(b.transform) + "\n");

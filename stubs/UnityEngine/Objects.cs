@@ -154,7 +154,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();

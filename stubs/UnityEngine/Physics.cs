@@ -48,8 +48,8 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
+        public Vector3 origin;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; }
     }
 
     public struct RaycastHit
