@@ -11,12 +11,12 @@ public static class Scenes
     public static void Register()
     {
         Engine.AddScene("StageBoard", Board);
-        for (int i = 1; i < unityAdsStages; i++) Engine.AddScene("stage" + i.ToString("00"), Stage);
-        for (int i = 1; i < unityAdsStages; i++) Engine.AddScene("level" + i.ToString("00"), Stage);
+        for (int i = 1; i <= stageCount; i++) Engine.AddScene("stage" + i.ToString("00"), Stage);
+        for (int i = 1; i <= stageCount; i++) Engine.AddScene("level" + i.ToString("00"), Stage);
     }
 
-    /// <summary>stepMax and stepInit hold entries for stages 1 to 20.</summary>
-    const int unityAdsStages = 21;
+    /// <summary>unityAds.stepMax and stepInit hold entries for stages 1 to 20.</summary>
+    const int stageCount = 20;
 
     static void Board()
     {
@@ -31,7 +31,7 @@ public static class Scenes
         Btn("exit", dash.transform, dash.Keluar);
 
         dash.TheStage = Make("TheStage").transform;
-        for (int i = 1; i < unityAdsStages; i++)
+        for (int i = 1; i <= stageCount; i++)
         {
             Button button = Btn("Button", Make(i.ToString(), dash.TheStage).transform);
             button.interactable = false;

@@ -36,24 +36,25 @@ public class BoardTests : GameTest
     public void MusicAndSoundTogglesFlipSpritesAudioAndSettings()
     {
         Run("click Dashboard/music", "click Dashboard/sound");
-        Assert.Equal("musicOff", Find("Dashboard/music").GetComponent<Image>().sprite.name);
-        Assert.Equal("soundOff", Find("Dashboard/sound").GetComponent<Image>().sprite.name);
-        Assert.False(Find("SumberMusik").GetComponent<AudioSource>().isPlaying);
-        Assert.True(AudioListener.pause);
-        Assert.Equal("X", PlayerPrefs.GetString("Musik"));
-        Assert.Equal("X", PlayerPrefs.GetString("Suara"));
+        AssertAudio("Dashboard", false);
 
         // The stage reads the saved settings, and its pause menu flips them back.
         Playing();
         Run("key Cancel");
-        Assert.Equal("musicOff", Find("Stage/MenuPause/music").GetComponent<Image>().sprite.name);
+        AssertAudio("Stage/MenuPause", false);
         Run("click Stage/MenuPause/music", "click Stage/MenuPause/sound");
-        Assert.Equal("musicOn", Find("Stage/MenuPause/music").GetComponent<Image>().sprite.name);
-        Assert.Equal("soundOn", Find("Stage/MenuPause/sound").GetComponent<Image>().sprite.name);
-        Assert.True(Find("SumberMusik").GetComponent<AudioSource>().isPlaying);
-        Assert.False(AudioListener.pause);
-        Assert.Equal("", PlayerPrefs.GetString("Musik"));
-        Assert.Equal("", PlayerPrefs.GetString("Suara"));
+        AssertAudio("Stage/MenuPause", true);
+    }
+
+    static void AssertAudio(string buttons, bool on)
+    {
+        string state = on ? "On" : "Off", saved = on ? "" : "X";
+        Assert.Equal("music" + state, Find(buttons + "/music").GetComponent<Image>().sprite.name);
+        Assert.Equal("sound" + state, Find(buttons + "/sound").GetComponent<Image>().sprite.name);
+        Assert.Equal(on, Find("SumberMusik").GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(!on, AudioListener.pause);
+        Assert.Equal(saved, PlayerPrefs.GetString("Musik"));
+        Assert.Equal(saved, PlayerPrefs.GetString("Suara"));
     }
 
     [Fact]

@@ -65,13 +65,12 @@ namespace UnityEngine
         public const float friction = 10f;
         internal static readonly HashSet<(Collider body, Collider other)> overlaps = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> Colliders() =>
-            Engine.objects.SelectMany(g => g.components).OfType<Collider>().Where(c => c.live).ToList();
+        static List<Collider> Colliders() => Object.FindObjectsOfType<Collider>().Where(c => c.live).ToList();
 
         internal static void Step(float dt)
         {
             List<Collider> colliders = Colliders();
-            foreach (Rigidbody rb in Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody>()).Where(r => r != null).ToList())
+            foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
             {
                 if (!rb.isKinematic)
                 {
