@@ -28,7 +28,7 @@ public abstract class GameTest
         Engine.Frame();
     }
 
-    /// <summary>Enters stage 02 (no tutorial) and starts its clock.</summary>
+    /// <summary>Enters a stage (stage 02, which has no tutorial, by default) and starts its clock.</summary>
     protected static void Playing(string scene = "stage02")
     {
         Enter(scene);

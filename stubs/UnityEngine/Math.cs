@@ -33,7 +33,6 @@ namespace UnityEngine
         public override int GetHashCode() => HashCode.Combine(x, y, z);
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     /// <summary>Holds only its Euler angles, in degrees.</summary>

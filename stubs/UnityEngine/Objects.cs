@@ -41,8 +41,7 @@ namespace UnityEngine
                 for (Type t = c.GetType(); t != typeof(Object); t = t.BaseType)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (f.GetValue(c) is Object v && map.TryGetValue(v, out Object nv)) f.SetValue(c, nv);
-            foreach (Component c in copy.GetComponentsInChildren())
-                if (c is MonoBehaviour && c.gameObject.activeInHierarchy) Engine.Awake((MonoBehaviour)c);
+            if (copy.activeInHierarchy) copy.AwakeActive();
             return (T)map[original];
         }
 
@@ -99,9 +98,14 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             active = value;
-            if (value && activeInHierarchy)
-                foreach (MonoBehaviour m in GetComponentsInChildren().OfType<MonoBehaviour>().ToList())
-                    if (m.gameObject.activeInHierarchy) Engine.Awake(m);
+            if (value && activeInHierarchy) AwakeActive();
+        }
+
+        /// <summary>Awake, once, for the behaviours of this object and of its active children.</summary>
+        internal void AwakeActive()
+        {
+            foreach (MonoBehaviour m in GetComponentsInChildren().OfType<MonoBehaviour>().ToList())
+                if (m.gameObject.activeInHierarchy) Engine.Awake(m);
         }
 
         /// <summary>Adds a component; a UI component turns the transform into a RectTransform, as in Unity.</summary>

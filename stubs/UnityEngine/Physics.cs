@@ -97,8 +97,9 @@ namespace UnityEngine
                     else if (now)
                     {
                         Vector3 relative = rb.velocity - (other.GetComponent<Rigidbody>()?.velocity ?? Vector3.zero);
-                        Engine.Send(rb.gameObject, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { otherCollider = other } }, relativeVelocity = relative });
-                        Engine.Send(other.gameObject, "OnCollisionEnter", new Collision { contacts = new[] { new ContactPoint { otherCollider = body } }, relativeVelocity = relative });
+                        Collision With(Collider c) => new Collision { contacts = new[] { new ContactPoint { otherCollider = c } }, relativeVelocity = relative };
+                        Engine.Send(rb.gameObject, "OnCollisionEnter", With(other));
+                        Engine.Send(other.gameObject, "OnCollisionEnter", With(body));
                     }
                 }
             }
