@@ -62,7 +62,7 @@ public class goalSkor : MonoBehaviour
         {
             char[] prizestats = PlayerPrefs.GetString("prizeStat" + activeLevel).ToCharArray();
             for (int i = 0; i < prizeObject.Length && i < prizestats.Length; i++)
-                if (prizestats[i] == '0')
+                if (prizestats[i] == '0' && prizeObject[i].GetComponentInChildren<prizeGen>() != null)
                 {
                     prizeObject[i].GetComponentInChildren<prizeGen>().turnOff(true);
                     Destroy(prizeObject[i].GetComponentInChildren<prizeGen>());

@@ -59,6 +59,7 @@ public class prizeGen : MonoBehaviour {
         if (init)
         {
             label.gameObject.SetActive(false);
+            GetComponent<AudioSource>().enabled = false;
         }
         else
         {
@@ -68,7 +69,6 @@ public class prizeGen : MonoBehaviour {
 		
 		active=false;
 		transform.GetComponent<MeshRenderer>().material=matOff;
-        GetComponent<AudioSource>().enabled = false;
 
     }
 

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -37,12 +38,16 @@ public class PlayTests : GameTest
     [Fact]
     public void APrizeAddsItsValueAndStaysOffAfterAWin()
     {
+        // This stage's prize group also holds a plain child, which the goal stores as '0'.
+        MethodInfo stage = typeof(Scenes).GetMethod("Stage", BindingFlags.NonPublic | BindingFlags.Static);
+        Engine.AddScene("stage02", () => { stage.Invoke(null, null); new GameObject("Hiasan").transform.SetParent(Find("Prizes").transform); });
         Playing();
         Run("drag 0 -100", "wait 0.5");
         Assert.Equal(10, goalSkor.prizecol);
+        Assert.True(Find("Prizes/Prize10").GetComponent<AudioSource>().isPlaying);
         Assert.Equal("prizeOff", Find("Prizes/Prize10").GetComponent<MeshRenderer>().material.name);
         Run("wait 2");
-        Assert.Equal("01", PlayerPrefs.GetString("prizeStat02"));
+        Assert.Equal("010", PlayerPrefs.GetString("prizeStat02"));
 
         Playing();
         Assert.Null(Find("Prizes/Prize10").GetComponent<prizeGen>());

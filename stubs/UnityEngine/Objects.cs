@@ -262,9 +262,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying;
-        public void Play() => isPlaying = enabled && gameObject.activeInHierarchy;
-        public void Stop() => isPlaying = false;
+        bool playing;
+        /// <summary>Disabling the source or its object stops it, as in Unity.</summary>
+        public bool isPlaying => playing &= enabled && gameObject.activeInHierarchy;
+        public void Play() => playing = enabled && gameObject.activeInHierarchy;
+        public void Stop() => playing = false;
     }
 
     public static class AudioListener { public static bool pause; }
