@@ -15,9 +15,8 @@ public class testA : MonoBehaviour
     void FixedUpdate()
     {
         Rigidbody rb = GetComponent<Rigidbody>();
-        // Exact float equality: the push fires only if a fixed step lands exactly on nexttime,
-        // then again every 4 seconds.
-        if (Time.fixedTime == nexttime && rb != null)
+        // The push fires at the first fixed step at or past nexttime, then again every 4 seconds.
+        if (Time.fixedTime >= nexttime && rb != null)
         {
             rb.AddForce(transform.up * 100);
             nexttime=Time.fixedTime+4;

@@ -10,7 +10,8 @@ public class tilerquad : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		currentScale = transform.lossyScale;
+		// No UVs are set yet, so the first reCalcCubeTexture sets them.
+		currentScale = Vector3.zero;
 	}
 	
 	// Update is called once per frame
@@ -35,8 +36,8 @@ public class tilerquad : MonoBehaviour
 
 	/// <summary>
 	/// Sets UVs to world scale times rescale so the texture repeats instead of stretching, e.g.
-	/// scale (4,2) with rescale 1 gives four by two tiles. Runs only if the scale changed since the
-	/// last call.
+	/// scale (4,2) with rescale 1 gives four by two tiles. Runs on the first call, then only if the
+	/// scale changed since the last call.
 	/// </summary>
 	public void reCalcCubeTexture ()
 	{

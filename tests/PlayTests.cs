@@ -134,6 +134,8 @@ public class PlayTests : GameTest
         Assert.Equal(new Vector3(0, -0.1f, 0), Ball.GetComponent<Rigidbody>().centerOfMass);
 
         GameObject ground = Find("Ground");
+        ground.GetComponent<tilerquad>().reCalcCubeTexture();
+        Assert.Equal(new Vector2(20, 0.1f), ground.GetComponent<MeshFilter>().mesh.uv[1]);
         ground.transform.localScale = new Vector3(4, 2, 1);
         ground.GetComponent<tilerquad>().reCalcCubeTexture();
         Assert.Equal(new Vector2(4, 2), ground.GetComponent<MeshFilter>().mesh.uv[1]);
@@ -148,6 +150,9 @@ public class PlayTests : GameTest
         clock.AddComponent<Text>();
         clock.AddComponent<testA>().curTime();
         Assert.Equal("Time=" + Time.time + "+" + Time.fixedTime, clock.GetComponent<Text>().text);
+        clock.AddComponent<Rigidbody>();
+        Run("click Stage/Advert/Play", "click Stage/FirstTutor/Button", "wait 2.1");
+        Assert.True(clock.transform.position.y > 0);
 
         int shown = 0;
         System.EventHandler count = (sender, args) => shown++;
