@@ -264,7 +264,7 @@ namespace UnityEngine
         public AudioClip clip;
         bool playing;
         /// <summary>Disabling the source or its object stops it, as in Unity.</summary>
-        public bool isPlaying => playing &= enabled && gameObject.activeInHierarchy;
+        public bool isPlaying => playing && enabled && gameObject.activeInHierarchy;
         public void Play() => playing = enabled && gameObject.activeInHierarchy;
         public void Stop() => playing = false;
     }
