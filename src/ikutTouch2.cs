@@ -20,11 +20,11 @@ public class ikutTouch2 : MonoBehaviour
     private Vector3 targetPosition;
     private float xPos;
     private float yPos;
-    private float xPos1;
-    private float yPos1;
+    private float lastXPos;
+    private float lastYPos;
     private float newxPos;
     private float newyPos;
-    private Vector2 scrPosAwal = new Vector2(0, 0);
+    private Vector2 scrPosAwal = Vector2.zero;
     private float jarak;
     private float newzPos;
     private bool diusap = false;
@@ -59,20 +59,16 @@ public class ikutTouch2 : MonoBehaviour
     {
         Ikuti = true;
         newPenunjuk = new Transform[lengthOfPenunjuk];
-        int n = 0;
-        foreach (Transform n1 in newPenunjuk)
+        for (int n = 0; n < newPenunjuk.Length; n++)
         {
             // One world marker is created per trail slot. The count is fixed at Start from
             // lengthOfPenunjuk.
-            newPenunjuk[n] = (Instantiate(penunjuk, transform.position, Quaternion.Euler(0, 0, 0)) as Transform);
-            n++;
+            newPenunjuk[n] = Instantiate(penunjuk, transform.position, Quaternion.identity);
         }
         newscPoint = new GUITexture[lengthOfPenunjuk];
-        n = 0;
-        foreach (GUITexture p in newscPoint)
+        for (int n = 0; n < newscPoint.Length; n++)
         {
-            newscPoint[n] = (Instantiate(scPoint, scPoint.transform.position, Quaternion.Euler(0, 0, 0)) as GUITexture);
-            n++;
+            newscPoint[n] = Instantiate(scPoint, scPoint.transform.position, Quaternion.identity);
         }
 
     }
@@ -83,14 +79,13 @@ public class ikutTouch2 : MonoBehaviour
     /// </summary>
     bool IsGrounded()
     {
-        RaycastHit ray;
-        Ray ray2 = new Ray(transform.position, -Vector3.up);
-        if (Physics.Raycast(transform.position, -Vector3.up, out ray))
+        RaycastHit hit;
+        if (Physics.Raycast(transform.position, -Vector3.up, out hit))
         {
-            if (ray.distance < 0.5F)
+            if (hit.distance < 0.5F)
             {
-                Debug.DrawLine(ray2.origin, ray.point);
-                alasKontak = ray.transform;
+                Debug.DrawLine(transform.position, hit.point);
+                alasKontak = hit.transform;
                 Ikuti = true;
                 return true;
             }
@@ -130,8 +125,8 @@ public class ikutTouch2 : MonoBehaviour
     }
     void Update()
     {
-        Transform cameraTranform = Camera.main.transform;
-        Vector3 v = transform.position - cameraTranform.position;
+        Transform cameraTransform = Camera.main.transform;
+        Vector3 v = transform.position - cameraTransform.position;
 
         // Get distance of Cube to Camera  along the v vector.
         float facingDistance = v.magnitude;
@@ -141,11 +136,11 @@ public class ikutTouch2 : MonoBehaviour
 
         // Send the raycast
         RaycastHit hit;
-        // The mask int.MinValue has only bit 31 set, so only colliders on layer 31 can block the
-        // view and be made transparent.
-        if (Physics.Raycast(cameraTranform.position, direction, out hit, facingDistance, int.MinValue))
+        // The mask has only bit 31 set, so only colliders on layer 31 can block the view and be
+        // made transparent.
+        if (Physics.Raycast(cameraTransform.position, direction, out hit, facingDistance, 1 << 31))
         {
-            Debug.DrawLine(cameraTranform.position, transform.position, Color.green);
+            Debug.DrawLine(cameraTransform.position, transform.position, Color.green);
             if (hit.transform != lastHit) // hanya dilakukan pada objek yg sedang terhit oleh raycast bukan pada constant loop
             {
                 // Something else was hit along the way
@@ -177,7 +172,7 @@ public class ikutTouch2 : MonoBehaviour
             {
                 lastHit.GetComponent<MeshRenderer>().material = bentengNormal;
             }
-            Debug.DrawLine(cameraTranform.position, transform.position, Color.red);
+            Debug.DrawLine(cameraTransform.position, transform.position, Color.red);
         }
     }
 
@@ -266,28 +261,26 @@ public class ikutTouch2 : MonoBehaviour
         }
         if (diusap == false)
         {
-            int n = 0;
-            foreach (Transform n1 in newPenunjuk)
+            foreach (Transform marker in newPenunjuk)
             {
                 // When not dragging, the markers sink gradually toward half a unit below the ball.
-                Vector3 posnjk = new Vector3(n1.position.x, transform.position.y - 0.5f, n1.position.z);
-                n1.position = Vector3.Lerp(n1.position, posnjk, Time.deltaTime * 1);
-                n++;
+                Vector3 posnjk = new Vector3(marker.position.x, transform.position.y - 0.5f, marker.position.z);
+                marker.position = Vector3.Lerp(marker.position, posnjk, Time.deltaTime);
             }
         }
         else
         {
             IsGrounded();
-            float scrWidthAwal = xPos * touchSpeed;
-            float scrHeightAwal = yPos * touchSpeed;
+            float dragX = xPos * touchSpeed;
+            float dragY = yPos * touchSpeed;
 
             // The aim is recomputed only when the drag has changed since the last physics step.
-            if (xPos != xPos1 || yPos != yPos1)
+            if (xPos != lastXPos || yPos != lastYPos)
             {
 
-                jarak = new Vector2(scrWidthAwal, scrHeightAwal).magnitude;
-                xPos1 = xPos;
-                yPos1 = yPos;
+                jarak = new Vector2(dragX, dragY).magnitude;
+                lastXPos = xPos;
+                lastYPos = yPos;
 
                 // This caps the aim length at max. For example, a 200 px drag times 0.015 gives 3,
                 // which is clamped to 2.
@@ -297,7 +290,7 @@ public class ikutTouch2 : MonoBehaviour
                 }
                 // The angle comes from the scaled drag, so clamping only shortens the vector and
                 // keeps its direction.
-                float sudut = Mathf.Atan2(scrHeightAwal, scrWidthAwal); //menghitung sudut mouse lock gizmo (radian)
+                float sudut = Mathf.Atan2(dragY, dragX); //menghitung sudut mouse lock gizmo (radian)
 
                 newxPos = jarak * Mathf.Cos(sudut);
                 // Mouse and touch drags give opposite forward directions along z. The sign is 1
@@ -321,23 +314,21 @@ public class ikutTouch2 : MonoBehaviour
             if (Ikuti && PlayerHealth.isHabis == false)
             {
                 int n = 0;
-                foreach (Transform n1 in newPenunjuk)
+                foreach (Transform marker in newPenunjuk)
                 {
                     // The markers are spaced evenly from the ball out to the aimed force vector.
                     // Marker 0 sits on the ball, raised by 0.2.
                     Vector3 posnjk = new Vector3(transform.position.x + unitxPos * n, transform.position.y + unityPos * n + 0.2f, transform.position.z + unitzPos * n);
-                    n1.position = posnjk;
+                    marker.position = posnjk;
                     n++;
                 }
             }
             else
             {
-                int n = 0;
-                foreach (Transform n1 in newPenunjuk)
+                foreach (Transform marker in newPenunjuk)
                 {
                     // With no ground or no power, the markers are dropped to y = 0.
-                    n1.position = new Vector3(n1.position.x, 0f, n1.position.z);
-                    n++;
+                    marker.position = new Vector3(marker.position.x, 0f, marker.position.z);
                 }
             }
         }
@@ -386,17 +377,15 @@ public class ikutTouch2 : MonoBehaviour
                     if (PlayerHealth.isHabis == false)
                     {
 
-                        float unitxPos = 0;
-                        float unityPos = 0;
-                        unitxPos = xPos / lengthOfPenunjuk;
-                        unityPos = yPos / lengthOfPenunjuk;
+                        float unitxPos = xPos / lengthOfPenunjuk;
+                        float unityPos = yPos / lengthOfPenunjuk;
                         int n = 0;
-                        foreach (GUITexture n1 in newscPoint)
+                        foreach (GUITexture dot in newscPoint)
                         {
-                            n1.enabled = true;
+                            dot.enabled = true;
                             // GUI event y grows downward and pixelInset y grows upward, hence
                             // Screen.height minus y. The dots are 3x3 pixels.
-                            n1.pixelInset = new Rect(scrPosAwal.x + unitxPos * n, Screen.height - scrPosAwal.y + unityPos * n * (Input.touchCount > 0 ? 1 : -1), 3, 3);
+                            dot.pixelInset = new Rect(scrPosAwal.x + unitxPos * n, Screen.height - scrPosAwal.y + unityPos * n * (Input.touchCount > 0 ? 1 : -1), 3, 3);
                             n++;
                         }
                     }
@@ -441,9 +430,9 @@ public class ikutTouch2 : MonoBehaviour
                 }
                 // The screen dots are always hidden on release, whether or not a throw was queued.
                 diusap = false;
-                foreach (GUITexture n1 in newscPoint)
+                foreach (GUITexture dot in newscPoint)
                 {
-                    n1.enabled = false;
+                    dot.enabled = false;
                 }
             }
         }

@@ -8,6 +8,7 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
+        public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
     }
 
@@ -39,7 +40,7 @@ namespace UnityEngine
     public struct Quaternion
     {
         internal Vector3 euler;
-        public static Quaternion Euler(float x, float y, float z) => new Quaternion { euler = new Vector3(x, y, z) };
+        public static Quaternion identity => default;
     }
 
     public struct Rect

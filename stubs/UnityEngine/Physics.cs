@@ -46,12 +46,6 @@ namespace UnityEngine
         public Vector3 relativeVelocity;
     }
 
-    public struct Ray
-    {
-        public Vector3 origin;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; }
-    }
-
     public struct RaycastHit
     {
         public float distance;
