@@ -87,7 +87,7 @@ public class Dashboard : MonoBehaviour
 										
 				}
 										
-			} else if (i == 0 || PlayerPrefs.GetInt ("hi" + string.Format ("{0:00}", (i))) > 0) {
+			} else if (i == 0 || PlayerPrefs.GetInt ("hi" + string.Format ("{0:00}", i)) > 0) {
 			
 				child.GetComponent<Button> ().interactable = true;		
 				child.Find ("Lock").gameObject.SetActive (false);

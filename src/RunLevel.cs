@@ -20,7 +20,7 @@ public class RunLevel : MonoBehaviour
 	void OnMouseUp ()
 	{
 		// Scene name is level plus two digits, e.g. stage 3 gives "level03".
-		Application.LoadLevel ("level" + string.Format ("{0:00}", (stage)));
+		Application.LoadLevel ("level" + string.Format ("{0:00}", stage));
 		// The loading box shows until the new scene replaces this one.
 		loading = true;
 	}

@@ -32,7 +32,7 @@ public class exitSplash : MonoBehaviour
 		if (GUI.Button (new Rect (80, Screen.height -100, 80, 80), "Exit", "btOff") || GUI.Button (new Rect (78, Screen.height -100-2, 80, 80), "Exit", "btOffFace")) {
 			wait = true;
 			Application.Quit ();
-		};
+		}
 
 		if (wait) {
 			// Drawn every frame after Quit, since Quit is ignored in the editor.

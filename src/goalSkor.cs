@@ -42,7 +42,7 @@ public class goalSkor : MonoBehaviour
     }
     void Start()
     {
-        if (triggerGoal == null) triggerGoal = GameObject.FindWithTag("Player").GetComponent<Transform>();
+        if (triggerGoal == null) triggerGoal = GameObject.FindWithTag("Player").transform;
         goal = false;
         prizecol = 0;
 
@@ -154,7 +154,7 @@ public class goalSkor : MonoBehaviour
                     flyingScores[i] = DefaultScore;
                 else
                 {
-                    flyingScores[i] = (Text)Instantiate(flyingScore);
+                    flyingScores[i] = Instantiate(flyingScore);
                     flyingScores[i].rectTransform.SetParent(flyingScore.rectTransform.parent, true);
                 }
 

@@ -269,12 +269,12 @@ public class unityAds : MonoBehaviour
         fromStepLast = PlayerPrefs.GetInt("steplast", 0);
         fromStepBank = PlayerPrefs.GetInt("stepbank", 0);
 
-        StepSlider.maxValue = (float)stepMax[x];
+        StepSlider.maxValue = stepMax[x];
         if (stepInit[x] < StepSlider.maxValue)
         {
             // Example: stepMax 11, stepInit 9, steplast 5, stepbank 3. The last-play steps are cut
             // to 2, which already reaches 11, so the box adds 0.
-            int totalStep = fromStepLast + (int)stepInit[x];
+            int totalStep = fromStepLast + stepInit[x];
             if (totalStep > StepSlider.maxValue)
                 fromStepLast = fromStepLast - (totalStep - stepMax[x]);
             totalStep = fromStepLast + stepInit[x];
