@@ -47,7 +47,7 @@ public class Util : MonoBehaviour
     {
     }
 
-    void OnApplicationpause(bool pauseStatus)
+    void OnApplicationPause(bool pauseStatus)
     {
 
     }

@@ -44,15 +44,15 @@ public class tilerquad : MonoBehaviour
 		if (currentScale != transform.lossyScale) {
 			currentScale = transform.lossyScale;
 			float uvScaleX = currentScale.x * rescale;
-			float uvScaleY2 = currentScale.y * rescale;
+			float uvScaleY = currentScale.y * rescale;
 			Mesh mesh = GetComponent<MeshFilter> ().mesh;
 			Vector2[] uvs = mesh.uv;
 
 			// Needs at least four vertices.
 			uvs [0] = new Vector2 (0.0f, 0.0f);
-			uvs [1] = new Vector2 (uvScaleX, uvScaleY2);
+			uvs [1] = new Vector2 (uvScaleX, uvScaleY);
 			uvs [2] = new Vector2 (uvScaleX, 0.0f);
-			uvs [3] = new Vector2 (0.0f, uvScaleY2);
+			uvs [3] = new Vector2 (0.0f, uvScaleY);
 
 			mesh.uv = uvs;
 
